@@ -69,7 +69,7 @@ public class Chain : MonoBehaviour
 	/// </summary>
 	float CoilA (float coiled)
 	{
-		LinkInfo first = links.Find (l => l.hingle1_IsActiveAndConnectedTo (rbA));
+		LinkInfo first = LinkAtA ();
 		if (first == null)
 			return 0;
 		if (coiled >= Width (first.prefabIdPrev)) {
@@ -93,7 +93,7 @@ public class Chain : MonoBehaviour
 
 	float CoilB (float coiled)
 	{
-		LinkInfo last = links.Find (l => l.hingle2_IsExistActiveAndConnectedTo (rbB));
+		LinkInfo last = LinkAtB ();
 		if (last == null)
 			return 0;
 		if (coiled >= Width (last.prefabIdNext)) {
@@ -168,16 +168,26 @@ public class Chain : MonoBehaviour
 		return hinge;
 	}
 
+	LinkInfo LinkAtA ()
+	{
+		return links.Find (l => l.hingle1_IsActiveAndConnectedTo (rbA));
+	}
+
+	LinkInfo LinkAtB ()
+	{
+		return links.Find (l => l.hingle2_IsExistActiveAndConnectedTo (rbB));
+	}
+
 	public void snapOffA ()
 	{
-		LinkInfo first = links.Find (l => l.hingle1_IsActiveAndConnectedTo (rbA));
+		LinkInfo first = LinkAtA ();
 		if (first != null)
 			first.hingleJoint_1.enabled = false;
 	}
 
 	public void snapOffB ()
 	{
-		LinkInfo last = links.Find (l => l.hingle2_IsExistActiveAndConnectedTo (rbB));
+		LinkInfo last = LinkAtB ();
 		if (last != null)
 			last.hingleJoint_2.enabled = false;
 	}
