@@ -61,8 +61,8 @@ public class Character : MonoBehaviour
 			lifeWrapper.SetActive (true);
 			infinity.SetActive (false);
 		}
-		// FirstStart becomes 1 after any checkpoint is hit. The player then spawns at the saved
-		// point with the saved lives. Z is fixed at 20.
+		// FirstStart becomes 1 after any checkpoint is hit, and 0 at game over. The player then
+		// spawns at the saved point with the saved lives. Z is fixed at 20.
 		if (firstStart == 1) {
 			this.transform.position = new Vector3 (PlayerPrefs.GetFloat ("PointPositionX"), PlayerPrefs.GetFloat ("PointPositionY"), 20);
 			lifes = PlayerPrefs.GetInt("lifes");
@@ -121,8 +121,9 @@ public class Character : MonoBehaviour
 		case "DeadPoint":
 			Point = collision.gameObject;
 
-			// Marks FirstStart so the next load resumes at this checkpoint.
+			// Marks FirstStart and saves the lives so the next load resumes at this checkpoint.
 			PlayerPrefs.SetInt ("FirstStart", 1);
+			PlayerPrefs.SetInt ("lifes", lifes);
 			PlayerPrefs.SetFloat ("PointPositionX", Point.transform.position.x);
 			PlayerPrefs.SetFloat ("PointPositionY", Point.transform.position.y);
 			break;
@@ -144,6 +145,7 @@ public class Character : MonoBehaviour
 				StartCoroutine (DeadReturn ());
 			} else {
 				DeadInfoemation.SetActive (true);
+				PlayerPrefs.SetInt ("FirstStart", 0);
 			}
 			// Saved on every death so the count carries over the reload.
 			PlayerPrefs.SetInt ("lifes", lifes);

@@ -94,7 +94,7 @@ public class Controller : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 		if (Input.GetKeyUp (KeyCode.RightArrow)) {
 			Player.gameObject.GetComponent<Animator> ().SetBool ("right", false);
 			Player.gameObject.GetComponent<Animator> ().SetBool ("editStage1", false);
-		} else if (Input.GetKeyDown (KeyCode.Space)) {
+		} else if (Input.GetKeyDown (KeyCode.Space) && timerJump <= 0) {
 
 			timerJump = 0.8f;
 			Player.gameObject.GetComponent<Animator> ().SetTrigger ("jump");

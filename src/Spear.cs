@@ -10,7 +10,7 @@ public class Spear : MonoBehaviour
 	GameObject clone; 
 
 	/// <summary>
-	/// Each click spawns a new spear. clone keeps only the latest, which the coroutine then throws.
+	/// Each click spawns a new spear, which its own coroutine then throws.
 	/// </summary>
 	public void OnMouseDown ()
 	{
@@ -19,7 +19,7 @@ public class Spear : MonoBehaviour
 		// Setting parent keeps the spear's world position.
 		clone.transform.parent = CharacterSpearSpown.transform;
 		character.GetComponent<Animator> ().SetTrigger ("spear");
-		StartCoroutine (SpearTimerAnimation());
+		StartCoroutine (SpearTimerAnimation(clone));
 
 
 	}
@@ -28,13 +28,13 @@ public class Spear : MonoBehaviour
 	/// <summary>
 	/// Таймер анимации. спустя 0.25 кидаем копью
 	/// </summary>
-	IEnumerator SpearTimerAnimation(){
+	IEnumerator SpearTimerAnimation(GameObject spear){
 		// The fixed 0.25 s delay lets the "spear" animation reach the throw before physics takes
 		// over.
 		yield return new WaitForSeconds (0.25f);
-		clone.GetComponent<Rigidbody2D> ().isKinematic = false;
+		spear.GetComponent<Rigidbody2D> ().isKinematic = false;
 		// The impulse is five times the offset from the spawn point to this object: 2 units gives
 		// 10.
-		clone.GetComponent<Rigidbody2D> ().AddForce ((transform.position - CharacterSpearSpown.transform.position)*5, ForceMode2D.Impulse);
+		spear.GetComponent<Rigidbody2D> ().AddForce ((transform.position - CharacterSpearSpown.transform.position)*5, ForceMode2D.Impulse);
 	}
 }

@@ -202,6 +202,7 @@ public class PlayerTests : EngineTest
 		Load ("Level1");
 		Reach (Find ("DeadPoint"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("FirstStart"));
+		Assert.Equal (3, PlayerPrefs.GetInt ("lifes"));
 		Assert.Equal (-1, PlayerPrefs.GetFloat ("PointPositionX"));
 		Assert.Equal (-1, PlayerPrefs.GetFloat ("PointPositionY"));
 	}
@@ -237,6 +238,7 @@ public class PlayerTests : EngineTest
 		GameObject wrap = Find ("PlayerWrap");
 		Reach (Find ("Hazard"));
 		Assert.Equal (gameOver, Find ("DeadInfoemation").activeSelf);
+		Assert.Equal (gameOver ? 0 : 1, PlayerPrefs.GetInt ("FirstStart"));
 		Engine.Frames (155);
 		Assert.Equal (gameOver, wrap == Find ("PlayerWrap"));
 		Assert.Equal (gameOver ? 0 : -1, Character.lifes);
@@ -268,6 +270,7 @@ public class PlayerTests : EngineTest
 		spear.SpearPrefab.GetComponent<Rigidbody2D> ().isKinematic = true;
 		spear.gameObject.SendMessage ("OnMouseDown");
 		Rigidbody2D thrown = Body ("SpearPrefab(Clone)");
+		spear.gameObject.SendMessage ("OnMouseDown");
 		Assert.Equal (new Vector3 (1, 0, 0), thrown.transform.position);
 		Assert.True (Anim ("Character").GetBool ("spear"));
 		Engine.Frames (11);
