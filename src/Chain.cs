@@ -138,7 +138,7 @@ public class Chain : MonoBehaviour
 		link.prefabId = prefabId;
 		link.prefabIdNext = (prefabId + 1) % linkPrefabs.Length;
 		link.prefabIdPrev = (prefabId + linkPrefabs.Length - 1) % linkPrefabs.Length;
-		link.obj = Instantiate (prefab, A.transform.position, rotation) as GameObject;
+		link.obj = Instantiate (prefab, A.transform.position, rotation);
 		link.width = prefab.GetComponent<BoxCollider2D> ().size.x;
 		link.widthHalf = link.width / 2f;
 		link.updateScaleAndScaleProps (prefab.transform.localScale.x, prefab.transform.localScale.y);

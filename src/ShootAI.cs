@@ -60,7 +60,7 @@ public class ShootAI : MonoBehaviour
 			if (TimerShoot <= 0) {
 				TimerShoot = 4.5f;
 				// клонируем пулю
-				Clone = Instantiate (BulletPrefab , ShooSpawn.transform.position , transform.rotation) as GameObject;
+				Clone = Instantiate (BulletPrefab , ShooSpawn.transform.position , transform.rotation);
 				// The impulse grows with distance: a target 3 units away gets an impulse of 6.
 				Clone.GetComponent<Rigidbody2D> ().AddForce ((targetObject.transform.position - ShooSpawn.transform.position)*2, ForceMode2D.Impulse);
 

@@ -14,7 +14,7 @@ public class Spear : MonoBehaviour
 	/// </summary>
 	public void OnMouseDown ()
 	{
-		clone = Instantiate (SpearPrefab , CharacterSpearSpown.transform.position , Quaternion.identity) as GameObject;
+		clone = Instantiate (SpearPrefab , CharacterSpearSpown.transform.position , Quaternion.identity);
 		clone.transform.rotation = new Quaternion (0,0,-90,90);
 		// Setting parent keeps the spear's world position.
 		clone.transform.parent = CharacterSpearSpown.transform;

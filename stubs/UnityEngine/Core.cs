@@ -18,9 +18,9 @@ namespace UnityEngine
 
 		// Copies a GameObject and its components, fields and all. The copy is active: a prefab here
 		// is an inactive object of the scene.
-		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation)
+		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			GameObject source = (GameObject)original;
+			GameObject source = original as GameObject;
 			GameObject copy = new GameObject (source.name + "(Clone)");
 			copy.tag = source.tag;
 			copy.transform.position = position;
@@ -32,7 +32,7 @@ namespace UnityEngine
 				copy.components.Add (clone);
 			}
 			Engine.Wake (copy);
-			return copy;
+			return copy as T;
 		}
 
 		// A component goes at once; a GameObject at the end of the frame, after OnDestroy.
