@@ -29,9 +29,9 @@ public class Spear : MonoBehaviour
 	/// Таймер анимации. спустя 0.25 кидаем копью
 	/// </summary>
 	IEnumerator SpearTimerAnimation(GameObject spear){
-		// The fixed 0.25 s delay lets the "spear" animation reach the throw before physics takes
-		// over.
-		yield return new WaitForSeconds (0.25f);
+		// The spearTime delay (0.25 s) lets the "spear" animation reach the throw before physics
+		// takes over.
+		yield return new WaitForSeconds (spearTime);
 		spear.GetComponent<Rigidbody2D> ().isKinematic = false;
 		// The impulse is five times the offset from the spawn point to this object: 2 units gives
 		// 10.
