@@ -31,13 +31,13 @@ public class CutMouse : MonoBehaviour
 		if (cutOn) {
             
 			currentMouse = (Vector2)Camera.main.ScreenToWorldPoint (Input.mousePosition);
-			Ray2D publicRay = new Ray2D( oldMouse,( currentMouse- oldMouse));
+			Ray2D ray = new Ray2D( oldMouse,( currentMouse- oldMouse));
 			// Casts along the segment swept since the last frame, so a fast swipe can still cut a
 			// rope between samples. Only the first hit is cut.
-			RaycastHit2D publicHit = Physics2D.Raycast (publicRay.origin, publicRay.direction,(currentMouse - oldMouse).magnitude);
+			RaycastHit2D hit = Physics2D.Raycast (ray.origin, ray.direction,(currentMouse - oldMouse).magnitude);
 
-			if (publicHit.collider != null) {
-				Chain.CutMe (publicHit.collider.gameObject);
+			if (hit.collider != null) {
+				Chain.CutMe (hit.collider.gameObject);
 			}
 		}
 

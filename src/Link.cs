@@ -17,7 +17,7 @@ public class Link : MonoBehaviour
 	{
 		if (removeMeFromList != null) {
 
-			removeMeFromList ((gameObject));
+			removeMeFromList (gameObject);
 
 		}
 

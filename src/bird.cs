@@ -3,7 +3,7 @@ using UnityEngine;
 public class bird : MonoBehaviour
 {
 	public float timer;
-	private float temptimer;
+	private float timeLeft;
 
 	private bool rightSide;
 
@@ -15,7 +15,7 @@ public class bird : MonoBehaviour
 	/// </summary>
 	void Update(){
 
-		temptimer = temptimer - Time.deltaTime;
+		timeLeft = timeLeft - Time.deltaTime;
 
 
 		if (rightSide) {
@@ -28,13 +28,13 @@ public class bird : MonoBehaviour
 
 		}
 
-		if(temptimer <=  0 && rightSide)
+		if(timeLeft <=  0 && rightSide)
 		{
 			rightSide = false;
-			temptimer = timer;
+			timeLeft = timer;
 
-		}else if(temptimer <  0 && !rightSide){
-			temptimer = timer;
+		}else if(timeLeft <  0 && !rightSide){
+			timeLeft = timer;
 			rightSide = true;
 		}
 	}
